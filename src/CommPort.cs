@@ -1,0 +1,286 @@
+using System;
+using System.IO.Ports;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace PropellerDebug
+{
+    internal class CommPort
+    {
+        private TextBox tbconsole;
+
+        private SerialPort comport;
+
+        private string buffer;
+
+        private string conbuffer;
+
+        private MyRegistry myreg;
+
+        private CommOptions copts;
+
+        private bool consoleConnected;
+
+        public bool abortrx;
+
+        public CommPort()
+        {
+            myreg = new MyRegistry();
+            copts = new CommOptions();
+        }
+
+        public bool init(SerialPort port, TextBox tb)
+        {
+            comport = port;
+            tbconsole = tb;
+            if (copts.getCommPort().Length == 0)
+            {
+                comport.PortName = "COM1";
+                comport.BaudRate = 115200;
+                comport.Parity = Parity.None;
+                comport.DataBits = 8;
+                comport.StopBits = StopBits.One;
+                comport.Handshake = Handshake.None;
+                copts = new CommOptions();
+                copts.TopMost = true;
+                copts.Show();
+                return false;
+            }
+            comport.PortName = copts.getCommPort();
+            comport.BaudRate = copts.getSpeed();
+            comport.Parity = Parity.None;
+            comport.DataBits = 8;
+            comport.StopBits = StopBits.One;
+            comport.Handshake = Handshake.None;
+            comport.ReadTimeout = 500;
+            comport.WriteTimeout = 500;
+            comport.ReadBufferSize = 10000;
+            return true;
+        }
+
+        public void open()
+        {
+            comport.Open();
+        }
+
+        public void close()
+        {
+            comport.Close();
+        }
+
+        public void setConsoleConnected(bool val)
+        {
+            consoleConnected = val;
+        }
+
+        public bool isConsoleConnected()
+        {
+            return consoleConnected;
+        }
+
+        public void InvokeRxUpdate()
+        {
+            _ = tbconsole.Height / (int)tbconsole.Font.Size;
+            tbconsole.Text += conbuffer;
+        }
+
+        public void RxData(object sender, SerialDataReceivedEventArgs e)
+        {
+            string text = "";
+            try
+            {
+                Thread.Sleep(20);
+                do
+                {
+                    text = comport.ReadExisting();
+                }
+                while (comport.BytesToRead > 0);
+                buffer += text;
+                if (consoleConnected)
+                {
+                    conbuffer = text.Replace("\r", "\r\n");
+                    tbconsole.BeginInvoke(new InvokeDelegate(InvokeRxUpdate));
+                }
+                Application.DoEvents();
+            }
+            catch (Exception ex)
+            {
+                Exception ex2 = ex;
+                Console.WriteLine(ex2.ToString());
+            }
+        }
+
+        public bool rxReady()
+        {
+            return buffer.Length > 0;
+        }
+
+        public void flush()
+        {
+            buffer = "";
+        }
+
+        public string getBuffer()
+        {
+            return buffer;
+        }
+
+        public void send(string s)
+        {
+            buffer = "";
+            abortrx = false;
+            if (comport.IsOpen)
+            {
+                comport.Write(s);
+                if (consoleConnected)
+                {
+                    tbconsole.Text += s;
+                }
+            }
+        }
+
+        public string expect(string s, int timeout)
+        {
+            checked
+            {
+                while (timeout-- > 0)
+                {
+                    if (buffer.IndexOf(s) < 0)
+                    {
+                        pause(1);
+                        continue;
+                    }
+                    if (consoleConnected)
+                    {
+                        tbconsole.SelectionStart = tbconsole.Text.Length;
+                        tbconsole.ScrollToCaret();
+                    }
+                    return buffer;
+                }
+                return null;
+            }
+        }
+
+        public string sendx(string snd, string exp, int timeout)
+        {
+            checked
+            {
+                buffer = "";
+                abortrx = false;
+                if (comport.IsOpen)
+                {
+                    comport.Write(snd);
+                    if (consoleConnected)
+                    {
+                        tbconsole.Text += snd;
+                    }
+                    int num;
+                    do
+                    {
+                        pause(50);
+                        if (buffer.IndexOf(exp) >= 0)
+                        {
+                            if (consoleConnected)
+                            {
+                                tbconsole.SelectionStart = tbconsole.Text.Length;
+                                tbconsole.ScrollToCaret();
+                            }
+                            return buffer;
+                        }
+                        num = timeout;
+                        timeout = num - 1;
+                    }
+                    while (num > 0);
+                }
+                return null;
+            }
+        }
+
+        public void abort()
+        {
+            comport.Close();
+        }
+
+        public string wait(string s)
+        {
+            while (comport.IsOpen)
+            {
+                pause(1);
+                if (buffer.IndexOf(s) >= 0)
+                {
+                    if (consoleConnected)
+                    {
+                        tbconsole.SelectionStart = tbconsole.Text.Length;
+                        tbconsole.ScrollToCaret();
+                    }
+                    return buffer;
+                }
+                Application.DoEvents();
+            }
+            return buffer;
+        }
+
+        public void cycleDTR(int delay)
+        {
+            try
+            {
+                bool flag = comport.IsOpen;
+                if (!flag)
+                {
+                    open();
+                }
+                comport.DtrEnable = true;
+                pause(delay);
+                comport.DtrEnable = false;
+                if (!flag)
+                {
+                    close();
+                }
+            }
+            catch (Exception ex)
+            {
+                Exception ex2 = ex;
+                MessageBox.Show("DTR cycle error " + ex2.Message);
+            }
+        }
+
+        public void waitSend()
+        {
+            while (comport.BytesToWrite > 0)
+            {
+                Application.DoEvents();
+            }
+        }
+
+        public void pause(int msdelay)
+        {
+            checked
+            {
+                int num = msdelay / 1000;
+                try
+                {
+                    Application.DoEvents();
+                    while (num-- > 0)
+                    {
+                        Thread.Sleep(1000);
+                        Application.DoEvents();
+                        if (!comport.IsOpen)
+                        {
+                            break;
+                        }
+                    }
+                    Thread.Sleep(msdelay % 1000);
+                    Application.DoEvents();
+                }
+                catch (Exception ex)
+                {
+                    Exception ex2 = ex;
+                    Console.WriteLine("Pause error " + ex2.Message);
+                }
+            }
+        }
+
+        public delegate void InvokeDelegate();
+    }
+}
