@@ -253,7 +253,7 @@ namespace PropellerDebug {
         public bool toggleBreak(String s) {
             // The listing lines begin with the source file's short name, so the path is stripped
             // to match them.
-            String shortname = s.Substring(s.LastIndexOf(@"\") + 1);
+            String shortname = s.Substring(s.LastIndexOf(Path.DirectorySeparatorChar) + 1);
             String fn = s;
             fn = fn.Substring(0, fn.LastIndexOf('.'));
             String[] lines;
@@ -316,6 +316,9 @@ namespace PropellerDebug {
             openFile(this.mFileName);
             myreg.setString(MyRegistry.FileNameKey, mFileName);
         }
+        private void exitToolStripMenuItem_Click(object sender, EventArgs e) {
+            Close();
+        }
         private void portToolStripMenuItem_Click(object sender, EventArgs e) {
             CommOptions cm = new CommOptions();
             cm.Show();
@@ -343,7 +346,7 @@ namespace PropellerDebug {
         }
 
         private void buildToolStripMenuItem_Click(object sender, EventArgs e) {
-            String spinFileDirectory = mFileName.Substring(0, mFileName.LastIndexOf('\\') + 1);
+            String spinFileDirectory = mFileName.Substring(0, mFileName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
             string shortname = mFileName.Substring(spinFileDirectory.Length);
             builder.runProgram(spinFileDirectory, "bstc", 
                 bstcOptStr + shortname, "", textBoxStatus, progressBar);
@@ -418,7 +421,7 @@ namespace PropellerDebug {
         // pc is the pc value to lookup
         // reset is a reset flag and when set ignores the pc value
         private string getListLine(int task, int pc, int reset) {
-            String spinFileDirectory = mFileName.Substring(0, mFileName.LastIndexOf('\\') + 1);
+            String spinFileDirectory = mFileName.Substring(0, mFileName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
             string shortname = mFileName.Substring(spinFileDirectory.Length);
             shortname = shortname.Substring(0, shortname.IndexOf('.'));
             string currentline = "";
@@ -544,7 +547,7 @@ namespace PropellerDebug {
             sbZero.Text = "Zero " + val.ToString();
         }
         private void debugToolStripMenuItem1_Click(object sender, EventArgs e) {
-            String spinFileDirectory = mFileName.Substring(0, mFileName.LastIndexOf('\\') + 1);
+            String spinFileDirectory = mFileName.Substring(0, mFileName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
             string shortname = mFileName.Substring(spinFileDirectory.Length);
             string listfn = shortname.Substring(0, shortname.IndexOf('.'));
             String s = "";
@@ -594,7 +597,7 @@ namespace PropellerDebug {
         }
 
         private void stepOverToolStripMenuItem_Click(object sender, EventArgs e) {
-            String spinFileDirectory = mFileName.Substring(0, mFileName.LastIndexOf('\\') + 1);
+            String spinFileDirectory = mFileName.Substring(0, mFileName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
             string shortname = mFileName.Substring(spinFileDirectory.Length);
             String[] srsLines = File.ReadAllLines(spinFileDirectory + shortname);
             String s = "";
@@ -618,7 +621,7 @@ namespace PropellerDebug {
         }
 
         private void stepInToolStripMenuItem_Click(object sender, EventArgs e) {
-            String spinFileDirectory = mFileName.Substring(0, mFileName.LastIndexOf('\\') + 1);
+            String spinFileDirectory = mFileName.Substring(0, mFileName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
             string shortname = mFileName.Substring(spinFileDirectory.Length);
             String[] srsLines = File.ReadAllLines(spinFileDirectory + shortname);
             String s = "";
@@ -684,7 +687,7 @@ namespace PropellerDebug {
         }
 
         private void resetCOGToolStripMenuItem_Click(object sender, EventArgs e) {
-            String spinFileDirectory = mFileName.Substring(0, mFileName.LastIndexOf('\\') + 1);
+            String spinFileDirectory = mFileName.Substring(0, mFileName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
             string shortname = mFileName.Substring(spinFileDirectory.Length);
             String[] srsLines = File.ReadAllLines(spinFileDirectory + shortname);
             String s = "";
@@ -709,7 +712,7 @@ namespace PropellerDebug {
         }
 
         private void pauseToolStripMenuItem_Click(object sender, EventArgs e) {
-            String spinFileDirectory = mFileName.Substring(0, mFileName.LastIndexOf('\\') + 1);
+            String spinFileDirectory = mFileName.Substring(0, mFileName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
             string shortname = mFileName.Substring(spinFileDirectory.Length);
             String[] srsLines = File.ReadAllLines(spinFileDirectory + shortname);
             String s = "";
@@ -771,7 +774,7 @@ namespace PropellerDebug {
             toolStripButtonTask7.Checked = false;
         }
         private void switchTask(ToolStripButton sender, int t) {
-            String spinFileDirectory = mFileName.Substring(0, mFileName.LastIndexOf('\\') + 1);
+            String spinFileDirectory = mFileName.Substring(0, mFileName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
             string shortname = mFileName.Substring(spinFileDirectory.Length);
             String[] srsLines = File.ReadAllLines(spinFileDirectory + shortname);
             String s = "";

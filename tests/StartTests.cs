@@ -20,6 +20,15 @@ namespace PropellerDebug.Tests
         }
 
         [Fact]
+        public void ExitClosesTheMainWindow()
+        {
+            string spin;
+            MainForm form = Support.OpenDemo(out spin);
+            Support.Click(form, "exitToolStripMenuItem");
+            Assert.True(form.IsDisposed);
+        }
+
+        [Fact]
         public void UserGuideShowsTheHelpWindow()
         {
             string spin;
