@@ -19,6 +19,13 @@ namespace PropellerDebug.Tests
         public static readonly string Root = Path.GetFullPath(Path.Combine(
             AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".."));
 
+        /// <summary>The stand-ins of stubs/ (bstc) come first on PATH, as stubs/start puts them.</summary>
+        static Support()
+        {
+            Environment.SetEnvironmentVariable("PATH", Path.Combine(Root, "stubs") + Path.PathSeparator
+                + Environment.GetEnvironmentVariable("PATH"));
+        }
+
         public static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
