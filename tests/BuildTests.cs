@@ -14,7 +14,7 @@ namespace PropellerDebug.Tests
             using (MainForm form = Support.OpenDemo(out spin)) {
                 Support.Click(form, "buildToolStripMenuItem");
                 string status = Support.Field<TextBox>(form, "textBoxStatus").Text;
-                Assert.Contains("\r\nbstc -lm Demo.spin\r\nDemo.spin: 37 lines read, 13 longs laid out\r\n", status);
+                Assert.Contains("\r\nbstc -lm Demo.spin\r\nDemo.spin: 38 lines read, 13 longs laid out\r\n", status);
                 Assert.Equal(100, Support.Field<ToolStripProgressBar>(form, "progressBar").Value);
                 Assert.Contains("Demo.spin::22 0016(0000) 00 00 00 00 | entry         mov     dira, mask",
                     File.ReadAllLines(Path.ChangeExtension(spin, ".list")));

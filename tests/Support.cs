@@ -19,11 +19,13 @@ namespace PropellerDebug.Tests
         public static readonly string Root = Path.GetFullPath(Path.Combine(
             AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".."));
 
-        /// <summary>The stand-ins of stubs/ (bstc) come first on PATH, as stubs/start puts them.</summary>
+        /// <summary>The stand-ins of stubs/ come in as stubs/start brings them: bstc first on PATH,
+        /// DataReceived raised by SerialEvents (tests/run preloads the ptyserial shim).</summary>
         static Support()
         {
             Environment.SetEnvironmentVariable("PATH", Path.Combine(Root, "stubs") + Path.PathSeparator
                 + Environment.GetEnvironmentVariable("PATH"));
+            SerialEvents.Start();
         }
 
         public static T Field<T>(object owner, string name)

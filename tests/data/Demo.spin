@@ -29,7 +29,8 @@ mask          long    $0001_0000
 value         long    0
 
               org     0
-count         mov     total, #3
+count
+              mov     total, #3
 again         sub     total, #1
               add     steps, #1
               jmp     #again

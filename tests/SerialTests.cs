@@ -1,0 +1,95 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace PropellerDebug.Tests
+{
+    public class SerialTests
+    {
+        [Fact]
+        public void DebugDownloadsNamesTheTasksAndMarksTheFirstEntry()
+        {
+            using (Board b = new Board()) {
+                Support.Field<ToolStripTextBox>(b.Form, "toolStripBuildToolOptions").Text = "-p2 -f";
+                b.Click("debugToolStripMenuItem1");
+                Assert.Contains("\r\nbstc -lm -p2 -f -d " + Board.Port + " Demo.spin\r\n",
+                    Support.Field<TextBox>(b.Form, "textBoxStatus").Text);
+                Assert.Equal("entry", Support.Field<ToolStripButton>(b.Form, "toolStripButtonTask0").Text);
+                Assert.Equal("count", Support.Field<ToolStripButton>(b.Form, "toolStripButtonTask1").Text);
+                Assert.Equal(22, b.MarkedLine());
+            }
+        }
+
+        [Fact]
+        public void StepMovesTheMarkToTheNextInstruction()
+        {
+            using (Board b = new Board()) {
+                b.Click("toolStripDebugDownload");
+                b.Click("stepInToolStripMenuItem");
+                Assert.Equal(23, b.MarkedLine());
+                Assert.Equal("Zero 0", b.Status("sbZero"));
+            }
+        }
+
+        [Fact]
+        public void StepOverMovesTheMarkAndAMovOfZeroSetsZero()
+        {
+            using (Board b = new Board()) {
+                b.Click("debugToolStripMenuItem1");
+                b.Click("toolStripButton1");
+                b.Click("stepOverToolStripMenuItem");
+                Assert.Equal(24, b.MarkedLine());
+                Assert.Equal("Zero 1", b.Status("sbZero"));
+                Assert.Equal("Carry 0", b.Status("sbCarry"));
+            }
+        }
+
+        [Fact]
+        public void TaskButtonsSwitchTasksAndTakeTheNameFromTheReply()
+        {
+            using (Board b = new Board()) {
+                b.Click("debugToolStripMenuItem1");
+                b.Click("toolStripButtonTask1");
+                Assert.True(Support.Field<ToolStripButton>(b.Form, "toolStripButtonTask1").Checked);
+                Assert.Equal("1", b.Status("sbCogTask"));
+                Assert.Equal(31, b.MarkedLine());
+                b.Click("toolStripButtonTask0");
+                Assert.False(Support.Field<ToolStripButton>(b.Form, "toolStripButtonTask1").Checked);
+                Assert.Equal("blink", Support.Field<ToolStripButton>(b.Form, "toolStripButtonTask0").Text);
+                Assert.Equal(22, b.MarkedLine());
+            }
+        }
+
+        [Fact]
+        public void ConsoleSendsEachKeyAndShowsTheReply()
+        {
+            using (Board b = new Board()) {
+                TextBox console = Support.Field<TextBox>(b.Form, "textBoxConsole");
+                typeof(Control).GetMethod("OnKeyPress", System.Reflection.BindingFlags.NonPublic
+                    | System.Reflection.BindingFlags.Instance).Invoke(console, new object[] { new KeyPressEventArgs('x') });
+                Support.Pump();
+                Assert.Contains("x \nT0.PC 000 Ok> ", console.Text);
+            }
+        }
+
+        [Fact]
+        public void ComPortDialogListsThePortsAndOkKeepsTheChoiceForTheNextDebug()
+        {
+            using (Board b = new Board()) {
+                b.Click("portToolStripMenuItem");
+                CommOptions dialog = Application.OpenForms.OfType<CommOptions>().Single();
+                Assert.Contains(Board.Port, Support.Field<ComboBox>(dialog, "cbPort").Items.Cast<string>());
+                Board.ChoosePort(dialog, Board.Port, "57600");
+                CommOptions again = new CommOptions();
+                Assert.Equal(Board.Port, again.getCommPort());
+                Assert.Equal(57600, again.getSpeed());
+                b.Click("debugToolStripMenuItem1");
+                Assert.Contains(" -d " + Board.Port + " ", Support.Field<TextBox>(b.Form, "textBoxStatus").Text);
+                Assert.Equal(57600, Support.Field<System.IO.Ports.SerialPort>(b.Form, "comport").BaudRate);
+                Assert.Equal("entry", Support.Field<ToolStripButton>(b.Form, "toolStripButtonTask0").Text);
+            }
+        }
+    }
+}
