@@ -16,7 +16,6 @@ namespace PropellerDebug.Tests
         public const string Port = "/dev/ttyUSB7";
         readonly Process board;
         public readonly MainForm Form;
-        public readonly string Spin;
 
         public Board()
         {
@@ -27,7 +26,8 @@ namespace PropellerDebug.Tests
             board = Process.Start(start);
             Assert.Equal(Port, board.StandardOutput.ReadLine());
             ChoosePort(new CommOptions(), Port, "115200");
-            Form = Support.OpenDemo(out Spin);
+            string spin;
+            Form = Support.OpenDemo(out spin);
         }
 
         /// <summary>Chooses the port and speed in the ComPort dialog and clicks Ok.</summary>
