@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 namespace PropellerDebug
@@ -155,22 +156,23 @@ namespace PropellerDebug
             obj = obj.Substring(0, obj.IndexOf(".spin"));
             /* get the source after the start of the object section specified */
             string last = "Object " + obj;
-            // Matches the first "Object <name>" anywhere, so a name that is a prefix of another
-            // can pick the wrong object.
-            int start = src.IndexOf(last);
+            // The name must end at a word boundary, so a name that is a prefix of another
+            // does not pick that object.
+            Match found = Regex.Match(src, Regex.Escape(last) + @"\b");
+            int start = found.Success ? found.Index : -1;
             // Null is returned when the object or its base line is absent; callers then throw on
             // Split.
             if (start < 0) return null;
-            string s = src.Substring(src.IndexOf(last));
+            string s = src.Substring(start);
             start = s.IndexOf(obhds);
             if (start < 0) return null;
             start += obhds.Length;
             string sect = s.Substring(start);
             s = sect;
-            // The end search starts at the old offset inside the already cut string, not at zero.
-            int end = s.IndexOf(obhds, start);
-            if (end < 0) sect = s.Substring(start);
-            else sect = s.Substring(start, end - start);
+            // The section runs up to the next object's base line in the cut string.
+            int end = s.IndexOf(obhds);
+            if (end < 0) sect = s;
+            else sect = s.Substring(0, end);
             return (sect);
         }
 
@@ -364,10 +366,11 @@ namespace PropellerDebug
                         val = s.Substring(strt + oas.Length);
                         string[] lsa = val.Split(':');
                         val = lsa[0].Trim();
-                        // The name is the third colon field and the address the first; a repeated
-                        // name throws and ends the whole scan.
+                        // The name is the third colon field and the address the first; a malformed
+                        // line is skipped and a repeated name keeps its first address.
+                        if (lsa.Length < 3) continue;
                         name = lsa[2].Trim();
-                        objh.Add(name, val);
+                        if (objh[name] == null) objh.Add(name, val);
                     }
                 }
             }
@@ -454,15 +457,14 @@ namespace PropellerDebug
                     if (sa[i].IndexOf(methstr) < 0) continue;
                     string s = sa[i];
                     string[] lsa = s.Split(' ');
-                    if (lsa[1].IndexOf("(") > 0)
+                    if (lsa[2].IndexOf("(") > 0)
                     {
-                        // Both branches take the name from lsa[2] but cut its length by lsa[1], so
-                        // the result depends on both fields.
-                        s = lsa[2].Substring(0, lsa[1].Length - 1).Trim();
+                        // The name in lsa[2] ends at its parameter list or at its colon suffix.
+                        s = lsa[2].Substring(0, lsa[2].IndexOf("(")).Trim();
                     }
-                    else if (lsa[1].IndexOf(":") > 0)
+                    else if (lsa[2].IndexOf(":") > 0)
                     {
-                        s = lsa[2].Substring(0, lsa[1].Length - 1).Trim();
+                        s = lsa[2].Substring(0, lsa[2].IndexOf(":")).Trim();
 
                     }
                     else

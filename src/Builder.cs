@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
+using System.Threading.Tasks;
 
 namespace PropellerDebug
 {
@@ -36,6 +37,9 @@ namespace PropellerDebug
 					cl.StartInfo.WorkingDirectory = directory;
 				}
 				cl.Start();
+				// Both streams are read while the program runs, so a full pipe cannot stall it.
+				Task<string> errText = cl.StandardError.ReadToEndAsync();
+				Task<string> outText = cl.StandardOutput.ReadToEndAsync();
 
 				while (!cl.HasExited) {
 					Application.DoEvents();
@@ -63,17 +67,16 @@ namespace PropellerDebug
 				string st = "\r\n" + progname + " " + args + "\r\n";
 				string line;
 
-				// Output is read only after the process has exited. Error text is placed before
-				// standard output.
-				if (!cl.StandardError.EndOfStream) {
-					StreamReader oStreamReader = cl.StandardError;
+				// Error text is placed before standard output.
+				if (errText.Result.Length > 0) {
+					StringReader oStreamReader = new StringReader(errText.Result);
 					do {
 						line = oStreamReader.ReadLine();
 						st += line + "\r\n";
 					} while (oStreamReader.Peek() >= 0);
 				}
-				if (!cl.StandardOutput.EndOfStream) {
-					StreamReader oStreamReader = cl.StandardOutput;
+				if (outText.Result.Length > 0) {
+					StringReader oStreamReader = new StringReader(outText.Result);
 					do {
 						line = oStreamReader.ReadLine();
 						st += line + "\r\n";
@@ -111,7 +114,10 @@ namespace PropellerDebug
 				// exit early because we have an error here
 				tbOut.SelectionStart = tbOut.Text.Length;
 				tbOut.ScrollToCaret();
-				return true;
+				return false;
+			}
+			finally {
+				cl.Dispose();
 			}
 
 			return checkResults;

@@ -30,6 +30,8 @@ namespace PropellerDebug.Tests
                 Environment.SetEnvironmentVariable("PATH", Path.GetDirectoryName(spin));
                 try {
                     Support.Click(form, "toolStripDebugBuild");
+                    Assert.False(new Builder().runProgram(Path.GetDirectoryName(spin), "bstc", "-lm Demo.spin", "",
+                        new TextBox(), new ToolStripProgressBar()));
                 } finally {
                     Environment.SetEnvironmentVariable("PATH", path);
                 }
@@ -37,6 +39,16 @@ namespace PropellerDebug.Tests
                 Assert.False(File.Exists(Path.ChangeExtension(spin, ".list")));
                 Assert.False(form.IsDisposed);
             }
+        }
+
+        [Fact]
+        public void OutputLongerThanThePipeHoldsIsReadWhileTheProgramRuns()
+        {
+            TextBox status = new TextBox();
+            // The child ends itself after ten seconds should a full pipe stall it.
+            Assert.True(new Builder().runProgram("", "python3",
+                "-c \"import signal; signal.alarm(10); print('x' * 100000)\"", "", status, new ToolStripProgressBar()));
+            Assert.Contains(new string('x', 100000) + "\r\n", status.Text);
         }
     }
 }
