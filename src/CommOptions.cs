@@ -526,12 +526,19 @@ namespace PropellerDebug
 			return short.Parse(this.cbDataBits.SelectedItem.ToString());
 		}
 
+		/// <summary>
+		/// The value of the chosen System.IO.Ports.Parity, for example 1 for "Odd".
+		/// </summary>
 		public short getParity() {
-			return short.Parse(this.cbParity.SelectedItem.ToString());
+			return (short)(Parity)Enum.Parse(typeof(Parity), this.cbParity.SelectedItem.ToString());
 		}
 
+		/// <summary>
+		/// The value of the chosen System.IO.Ports.StopBits: 1, 2, or 3 for "1.5".
+		/// </summary>
 		public short getStopBits() {
-			return short.Parse(this.cbStopBits.SelectedItem.ToString());
+			string s = this.cbStopBits.SelectedItem.ToString();
+			return (s == "1.5") ? (short)StopBits.OnePointFive : short.Parse(s);
 		}
 	}
 }

@@ -12,7 +12,7 @@ namespace PropellerDebug
 
         private SerialPort comport;
 
-        private string buffer;
+        private string buffer = "";
 
         private string conbuffer;
 
@@ -79,10 +79,10 @@ namespace PropellerDebug
             return consoleConnected;
         }
 
-        public void InvokeRxUpdate()
+        public void InvokeRxUpdate(string text)
         {
             _ = tbconsole.Height / (int)tbconsole.Font.Size;
-            tbconsole.Text += conbuffer;
+            tbconsole.Text += text;
         }
 
         public void RxData(object sender, SerialDataReceivedEventArgs e)
@@ -93,14 +93,14 @@ namespace PropellerDebug
                 Thread.Sleep(20);
                 do
                 {
-                    text = comport.ReadExisting();
+                    text += comport.ReadExisting();
                 }
                 while (comport.BytesToRead > 0);
                 buffer += text;
                 if (consoleConnected)
                 {
                     conbuffer = text.Replace("\r", "\r\n");
-                    tbconsole.BeginInvoke(new InvokeDelegate(InvokeRxUpdate));
+                    tbconsole.BeginInvoke(new InvokeDelegate(InvokeRxUpdate), conbuffer);
                 }
                 Application.DoEvents();
             }
@@ -281,6 +281,6 @@ namespace PropellerDebug
             }
         }
 
-        public delegate void InvokeDelegate();
+        public delegate void InvokeDelegate(string text);
     }
 }

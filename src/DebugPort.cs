@@ -12,7 +12,7 @@ namespace PropellerDebug
 
         private SerialPort comport;
 
-        private string buffer;
+        private string buffer = "";
 
         private MyRegistry myreg;
 
@@ -61,10 +61,10 @@ namespace PropellerDebug
             return consoleConnected;
         }
 
-        public void InvokeRxUpdate()
+        public void InvokeRxUpdate(string text)
         {
             _ = tbconsole.Height / (int)tbconsole.Font.Size;
-            tbconsole.Text += buffer;
+            tbconsole.Text += text;
             tbconsole.SelectionStart = tbconsole.Text.Length;
             tbconsole.ScrollToCaret();
         }
@@ -77,11 +77,13 @@ namespace PropellerDebug
                 Thread.Sleep(20);
                 do
                 {
-                    text = comport.ReadExisting();
+                    text += comport.ReadExisting();
                 }
                 while (comport.BytesToRead != 0);
-                buffer = text.Replace("\r", "\r\n");
-                tbconsole.BeginInvoke(new InvokeDelegate(InvokeRxUpdate));
+                // Each event's text is added to the reply and handed to the console by value.
+                text = text.Replace("\r", "\r\n");
+                buffer += text;
+                tbconsole.BeginInvoke(new InvokeDelegate(InvokeRxUpdate), text);
                 Application.DoEvents();
             }
             catch (Exception ex)
@@ -232,6 +234,6 @@ namespace PropellerDebug
             }
         }
 
-        public delegate void InvokeDelegate();
+        public delegate void InvokeDelegate(string text);
     }
 }

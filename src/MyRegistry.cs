@@ -36,7 +36,9 @@ namespace PropellerDebug
 			RegistryKey k = Registry.CurrentUser.OpenSubKey(keystr);
 			if (k != null)
 			{
-				return k.GetValueNames();
+				string[] names = k.GetValueNames();
+				k.Close();
+				return names;
 			}
 			return null;
 		}
@@ -50,6 +52,7 @@ namespace PropellerDebug
 				val = (string)k.GetValue(key);
 				// A missing value comes back as an empty string, never null.
 				if (val == null) val = "";
+				k.Close();
 			}
 			return val;
 		}
@@ -61,6 +64,7 @@ namespace PropellerDebug
 			if (k != null)
 			{
 				k.SetValue(key, val);
+				k.Close();
 			}
 		}
 	}

@@ -1,4 +1,6 @@
+using System.IO.Ports;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -73,14 +75,43 @@ namespace PropellerDebug.Tests
         }
 
         [Fact]
+        public void RepliesOverSeveralReceiveEventsAreKeptWholeAndShownOnce()
+        {
+            using (Board b = new Board()) {
+                TextBox console = Support.Field<TextBox>(b.Form, "textBoxConsole");
+                SerialPort serial = new SerialPort();
+                DebugPort port = new DebugPort();
+                port.init(serial, console);
+                Assert.Null(port.expect("Ok", 1));
+                port.open();
+                foreach (string key in new[] { "1", "x" }) {
+                    serial.Write(key);
+                    Thread.Sleep(200);
+                    // Raised off the window's thread, as the serial port raises DataReceived.
+                    Thread rx = new Thread(() => port.RxData(serial, null));
+                    rx.Start();
+                    rx.Join();
+                }
+                port.close();
+                Assert.Equal("1 \nT0.PC 000 Ok> x \nT0.PC 000 Ok> ", port.getBuffer());
+                Support.Pump();
+                Assert.Equal("1 \nT0.PC 000 Ok> x \nT0.PC 000 Ok> ", console.Text);
+            }
+        }
+
+        [Fact]
         public void ComPortDialogListsThePortsAndOkKeepsTheChoiceForTheNextDebug()
         {
             using (Board b = new Board()) {
                 b.Click("portToolStripMenuItem");
                 CommOptions dialog = Application.OpenForms.OfType<CommOptions>().Single();
                 Assert.Contains(Board.Port, Support.Field<ComboBox>(dialog, "cbPort").Items.Cast<string>());
+                Support.Field<ComboBox>(dialog, "cbParity").SelectedItem = "Odd";
+                Support.Field<ComboBox>(dialog, "cbStopBits").SelectedItem = "1.5";
                 Board.ChoosePort(dialog, Board.Port, "57600");
                 CommOptions again = new CommOptions();
+                Assert.Equal((short)Parity.Odd, again.getParity());
+                Assert.Equal((short)StopBits.OnePointFive, again.getStopBits());
                 Assert.Equal(Board.Port, again.getCommPort());
                 Assert.Equal(57600, again.getSpeed());
                 b.Click("debugToolStripMenuItem1");
