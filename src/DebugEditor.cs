@@ -272,8 +272,10 @@ namespace PropellerDebug
 
         public void reset(string[] list, int taddr)
         {
-            // varhash must restart with the same sixteen special registers the constructor seeds.
+            // varhash must restart with the same sixteen special registers the constructor seeds,
+            // and no name of an earlier program stays in varnames.
             varhash.Clear();
+            Array.Clear(varnames, 0, varnames.Length);
             varhash.Add("PAR", "1f0");
             varhash.Add("CNT", "1f1");
             varhash.Add("INA", "1f2");
@@ -684,7 +686,8 @@ namespace PropellerDebug
             Graphics g = gutter.CreateGraphics();
             tbLines.Text = "";
 
-            g.FillRectangle(new SolidBrush(gutter.BackColor), gutter.Left, gutter.Top, gutter.Width, gutter.Height);
+            using (Brush back = new SolidBrush(gutter.BackColor))
+                g.FillRectangle(back, gutter.Left, gutter.Top, gutter.Width, gutter.Height);
 
             int topl = getLineNumber(start); 
 
@@ -709,6 +712,7 @@ namespace PropellerDebug
                     g.FillRectangle(pcbrush, leftp + 9, i * guttStart + topp + 3, 2, 7);
                 }
             }
+            g.Dispose();
         }
 
         private void alignRtf(int y)
@@ -727,6 +731,8 @@ namespace PropellerDebug
             cidx = GetCharIndexFromPosition(pt);
             int ln = GetLineFromCharIndex(cidx);
             llen = GetFirstCharIndexFromLine(ln + 1);
+            // The last line has no next line, so its selection runs to the end of the text.
+            if (llen < 0) llen = TextLength;
             SelectionStart = cidx;
             SelectionLength = llen - cidx;
         }

@@ -328,9 +328,9 @@ namespace PropellerDebug {
             if (!comport.IsOpen) {
                 debugPort.open();
             }
-            // Taking the count modulo 7 cycles through tasks 0 to 6. For example, from 6 the next
+            // Taking the count modulo 8 cycles through tasks 0 to 7. For example, from 7 the next
             // task is 0.
-            int tasknum = (cogTask + 1) % 7;
+            int tasknum = (cogTask + 1) % 8;
             string lastreply = debugPort.sendx("t" + tasknum + EndLine, OkPrompt, 1000);
             // The switch is accepted only when the reply contains "T<n>.". Any other non-empty
             // reply falls back to task 0, and an empty reply leaves cogTask unchanged.
@@ -485,6 +485,9 @@ namespace PropellerDebug {
             String linestr = "";
             String entryname = "";
             int prior_entry_match = 0;
+            // The names and hub addresses of an earlier listing are dropped.
+            taskentries = new string[] { "", "", "", "", "", "", "", "" };
+            taskHubAddrs = new int[8];
             // Each slot takes the first ".taskstart" name not already used by a lower slot.
             // Listing order decides which task gets which name.
             for (tasknum = 0; tasknum < 8; tasknum++) {
@@ -494,7 +497,7 @@ namespace PropellerDebug {
                         linestr.IndexOf("(") >= 0)
                     {
                         string[] names = linestr.Split(new char[] { '@' });
-                        if (names.Length > 0) {
+                        if (names.Length > 1) {
                             // The entry name is the text between '@' and the next ','.
                             entryname = names[1].Substring(0, names[1].IndexOf(','));
                             entryname = entryname.Trim();
@@ -549,7 +552,6 @@ namespace PropellerDebug {
         private void debugToolStripMenuItem1_Click(object sender, EventArgs e) {
             String spinFileDirectory = mFileName.Substring(0, mFileName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
             string shortname = mFileName.Substring(spinFileDirectory.Length);
-            string listfn = shortname.Substring(0, shortname.IndexOf('.'));
             String s = "";
             int task = 0;
             int pc = 0;
@@ -567,8 +569,9 @@ namespace PropellerDebug {
                 textBoxStatus, progressBar);
 
             try {
-                // Any file, port or parse failure below is swallowed, and the view is left as it
-                // was.
+                // Any file, port or parse failure below leaves the view as it was and is shown in
+                // the Status tab.
+                string listfn = shortname.Substring(0, shortname.IndexOf('.'));
                 String[] srcLines = File.ReadAllLines(spinFileDirectory + shortname);
                 String[] list = File.ReadAllLines(spinFileDirectory + listfn + ".list");
                 if (!comport.IsOpen) {
@@ -592,19 +595,21 @@ namespace PropellerDebug {
 
                 // Start in debug mode tracing out the source
                 deb.showSpinStep(s, getListLine(task, pc, 1), srcLines);
-            } catch (Exception) { }
+            } catch (Exception ex) {
+                textBoxStatus.Text += "\r\n" + ex.Message + "\r\n";
+            }
             return;
         }
 
         private void stepOverToolStripMenuItem_Click(object sender, EventArgs e) {
             String spinFileDirectory = mFileName.Substring(0, mFileName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
             string shortname = mFileName.Substring(spinFileDirectory.Length);
-            String[] srsLines = File.ReadAllLines(spinFileDirectory + shortname);
             String s = "";
             int task = 0;
             int pc = 0;
 
             try {
+                String[] srsLines = File.ReadAllLines(spinFileDirectory + shortname);
 
                 if (!comport.IsOpen) {
                     comport.Open();
@@ -623,12 +628,12 @@ namespace PropellerDebug {
         private void stepInToolStripMenuItem_Click(object sender, EventArgs e) {
             String spinFileDirectory = mFileName.Substring(0, mFileName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
             string shortname = mFileName.Substring(spinFileDirectory.Length);
-            String[] srsLines = File.ReadAllLines(spinFileDirectory + shortname);
             String s = "";
             int task = 0;
             int pc = 0;
 
             try {
+                String[] srsLines = File.ReadAllLines(spinFileDirectory + shortname);
                 if (!comport.IsOpen) {
                     comport.Open();
                 }
@@ -689,12 +694,12 @@ namespace PropellerDebug {
         private void resetCOGToolStripMenuItem_Click(object sender, EventArgs e) {
             String spinFileDirectory = mFileName.Substring(0, mFileName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
             string shortname = mFileName.Substring(spinFileDirectory.Length);
-            String[] srsLines = File.ReadAllLines(spinFileDirectory + shortname);
             String s = "";
             int task = 0;
             int pc = 0;
 
             try {
+                String[] srsLines = File.ReadAllLines(spinFileDirectory + shortname);
 
                 if (!comport.IsOpen) {
                     comport.Open();
@@ -714,12 +719,12 @@ namespace PropellerDebug {
         private void pauseToolStripMenuItem_Click(object sender, EventArgs e) {
             String spinFileDirectory = mFileName.Substring(0, mFileName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
             string shortname = mFileName.Substring(spinFileDirectory.Length);
-            String[] srsLines = File.ReadAllLines(spinFileDirectory + shortname);
             String s = "";
             int task = 0;
             int pc = 0;
 
             try {
+                String[] srsLines = File.ReadAllLines(spinFileDirectory + shortname);
                 if (!comport.IsOpen) {
                     comport.Open();
                 }
@@ -776,12 +781,12 @@ namespace PropellerDebug {
         private void switchTask(ToolStripButton sender, int t) {
             String spinFileDirectory = mFileName.Substring(0, mFileName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
             string shortname = mFileName.Substring(spinFileDirectory.Length);
-            String[] srsLines = File.ReadAllLines(spinFileDirectory + shortname);
             String s = "";
             int task = 0;
             int pc = 0;
 
             try {
+                String[] srsLines = File.ReadAllLines(spinFileDirectory + shortname);
 
                 if (!comport.IsOpen) {
                     comport.Open();
@@ -879,12 +884,12 @@ namespace PropellerDebug {
         #endregion
 
         private void textBoxConsole_KeyPress(object sender, KeyPressEventArgs e) {
-            // Each key press opens the port, sends that one character and closes it again.
+            // Each key press opens the port if needed and sends that one character. The port stays
+            // open, so the board's replies keep showing.
             if (!comport.IsOpen) {
                 comport.Open();
             }
             debugPort.send(e.KeyChar.ToString());
-            comport.Close();
         }
 
         private void userHelpToolStripMenuItem_Click(object sender, EventArgs e) {

@@ -1,4 +1,7 @@
+using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -61,6 +64,37 @@ namespace PropellerDebug.Tests
                 Assert.Equal("$00010000", Hover(b.Editor, 22, "mask"));
                 Assert.Equal("$0002 $00000000", Hover(b.Editor, 26, "#loop"));
                 Assert.Equal("$00010000", Hover(b.Editor, 22, "dira"));
+            }
+        }
+
+        [Fact]
+        public void GutterClickBesideTheLastLineSelectsIt()
+        {
+            string spin = Support.DemoCopy();
+            File.WriteAllText(spin, "DAT\n              org     0\nentry         jmp     #entry");
+            new MyRegistry().setString(MyRegistry.FileNameKey, spin);
+            using (MainForm form = new MainForm()) {
+                form.Show();
+                Support.Pump();
+                DebugEditor deb = Support.Field<DebugEditor>(form, "deb");
+                int y = deb.GetPositionFromCharIndex(deb.GetFirstCharIndexFromLine(2)).Y + deb.Top + 6;
+                typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(
+                    Support.Field<Panel>(form, "gutter"), new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, y, 0) });
+                Assert.Equal("entry         jmp     #entry", deb.SelectedText);
+            }
+        }
+
+        [Fact]
+        public void DebugAgainAfterAnEditTakesTheTasksFromTheNewListing()
+        {
+            using (Board b = new Board()) {
+                b.Click("debugToolStripMenuItem1");
+                string spin = Support.Field<string>(b.Form, "mFileName");
+                List<string> lines = File.ReadAllLines(spin).ToList();
+                lines.Insert(21, "header        long    1");
+                File.WriteAllLines(spin, lines);
+                b.Click("debugToolStripMenuItem1");
+                Assert.Equal("$00010000", Hover(b.Editor, 27, "mask"));
             }
         }
 

@@ -75,6 +75,21 @@ namespace PropellerDebug.Tests
         }
 
         [Fact]
+        public void StepPauseTasksAndDebugWithNoFileOpenLeaveTheWindowUp()
+        {
+            new MyRegistry().setString(MyRegistry.FileNameKey, "");
+            using (MainForm form = new MainForm()) {
+                form.Show();
+                foreach (string item in new[] { "stepInToolStripMenuItem", "stepOverToolStripMenuItem",
+                        "pauseToolStripMenuItem", "toolStripButtonTask1", "debugToolStripMenuItem1" }) {
+                    Support.Click(form, item);
+                }
+                Assert.Equal("1", Support.Field<ToolStripStatusLabel>(form, "sbCogTask").Text);
+                Assert.Contains("\r\nLength cannot be less than zero.", Support.Field<TextBox>(form, "textBoxStatus").Text);
+            }
+        }
+
+        [Fact]
         public void RepliesOverSeveralReceiveEventsAreKeptWholeAndShownOnce()
         {
             using (Board b = new Board()) {
