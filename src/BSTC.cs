@@ -171,8 +171,7 @@ namespace PropellerDebug
             s = sect;
             // The section runs up to the next object's base line in the cut string.
             int end = s.IndexOf(obhds);
-            if (end < 0) sect = s;
-            else sect = s.Substring(0, end);
+            if (end >= 0) sect = s.Substring(0, end);
             return (sect);
         }
 
