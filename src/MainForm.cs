@@ -454,7 +454,7 @@ namespace PropellerDebug {
                         taskHubAddrs[task] = Convert.ToInt32(parts[1],10);
                     }
                     // actually display a shortened line (no leading hub address)
-                    parts = currentline.Split(new char[] { '|' });
+                    parts = lines[i].Split(new char[] { '|' });
                     if (parts.Length > 0) {
                         string s = parts[1].Substring(1);
                     }
