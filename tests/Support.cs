@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Threading;
@@ -25,6 +26,9 @@ namespace PropellerDebug.Tests
             Environment.SetEnvironmentVariable("PATH", Path.Combine(Root, "stubs") + Path.PathSeparator
                 + Environment.GetEnvironmentVariable("PATH"));
             SerialEvents.Start();
+            // The pointer goes to a corner that no window covers: under it, a window takes mouse
+            // moves, and a hover over a variable sends its own command to the board.
+            Cursor.Position = Point.Empty;
         }
 
         public static T Field<T>(object owner, string name)
