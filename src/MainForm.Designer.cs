@@ -66,7 +66,7 @@ namespace PropellerDebug {
             this.toolStripDebugBuild = new System.Windows.Forms.ToolStripButton();
             this.toolStripDebugDownload = new System.Windows.Forms.ToolStripButton();
             this.toolStripDebugStepIn = new System.Windows.Forms.ToolStripButton();
-            this.toolStripButton1 = new System.Windows.Forms.ToolStripButton();
+            this.toolStripDebugStepOver = new System.Windows.Forms.ToolStripButton();
             this.toolStripButtonContinue = new System.Windows.Forms.ToolStripButton();
             this.toolStripButtonPause = new System.Windows.Forms.ToolStripButton();
             this.toolStripButtonReset = new System.Windows.Forms.ToolStripButton();
@@ -446,7 +446,7 @@ namespace PropellerDebug {
             this.toolStripDebugBuild,
             this.toolStripDebugDownload,
             this.toolStripDebugStepIn,
-            this.toolStripButton1,
+            this.toolStripDebugStepOver,
             this.toolStripButtonContinue,
             this.toolStripButtonPause,
             this.toolStripButtonReset,
@@ -495,15 +495,15 @@ namespace PropellerDebug {
             this.toolStripDebugStepIn.Text = "Step-In F11";
             this.toolStripDebugStepIn.Click += new System.EventHandler(this.stepInToolStripMenuItem_Click);
             // 
-            // toolStripButton1
+            // toolStripDebugStepOver
             // 
-            this.toolStripButton1.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.toolStripButton1.Image = ((System.Drawing.Image)(resources.GetObject("toolStripButton1.Image")));
-            this.toolStripButton1.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.toolStripButton1.Name = "toolStripButton1";
-            this.toolStripButton1.Size = new System.Drawing.Size(23, 22);
-            this.toolStripButton1.Text = "Step-Over F10";
-            this.toolStripButton1.Click += new System.EventHandler(this.stepOverToolStripMenuItem_Click);
+            this.toolStripDebugStepOver.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            this.toolStripDebugStepOver.Image = ((System.Drawing.Image)(resources.GetObject("toolStripDebugStepOver.Image")));
+            this.toolStripDebugStepOver.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.toolStripDebugStepOver.Name = "toolStripDebugStepOver";
+            this.toolStripDebugStepOver.Size = new System.Drawing.Size(23, 22);
+            this.toolStripDebugStepOver.Text = "Step-Over F10";
+            this.toolStripDebugStepOver.Click += new System.EventHandler(this.stepOverToolStripMenuItem_Click);
             // 
             // toolStripButtonContinue
             // 
@@ -575,7 +575,7 @@ namespace PropellerDebug {
             this.toolStripButtonTask2.Name = "toolStripButtonTask2";
             this.toolStripButtonTask2.Size = new System.Drawing.Size(23, 22);
             this.toolStripButtonTask2.Text = "2";
-            this.toolStripButtonTask2.Click += new System.EventHandler(this.toolStripButton7_Click);
+            this.toolStripButtonTask2.Click += new System.EventHandler(this.toolStripButtonTask2_Click);
             // 
             // toolStripButtonTask3
             // 
@@ -704,7 +704,7 @@ namespace PropellerDebug {
         private System.Windows.Forms.ToolStripButton toolStripDebugBuild;
         private System.Windows.Forms.ToolStripButton toolStripDebugDownload;
         private System.Windows.Forms.ToolStripButton toolStripDebugStepIn;
-        private System.Windows.Forms.ToolStripButton toolStripButton1;
+        private System.Windows.Forms.ToolStripButton toolStripDebugStepOver;
         private System.Windows.Forms.ToolStripButton toolStripButtonContinue;
         private System.Windows.Forms.ToolStripButton toolStripButtonReset;
         private System.Windows.Forms.ToolStripMenuItem resetCOGToolStripMenuItem;

@@ -234,7 +234,6 @@ namespace PropellerDebug {
                         s1 += (char)c;
                     }
                     if ((i % interval) == ilast) {
-                        int percentage = ((i * interval - 1) / len) % 101;
                         Application.DoEvents();
                     }
                 }
@@ -254,8 +253,7 @@ namespace PropellerDebug {
             // The listing lines begin with the source file's short name, so the path is stripped
             // to match them.
             String shortname = s.Substring(s.LastIndexOf(Path.DirectorySeparatorChar) + 1);
-            String fn = s;
-            fn = fn.Substring(0, fn.LastIndexOf('.'));
+            String fn = s.Substring(0, s.LastIndexOf('.'));
             String[] lines;
             try {
                 // The listing sits next to the source with its extension replaced by ".list". If
@@ -286,7 +284,7 @@ namespace PropellerDebug {
                                 }
                                 // The port is opened only for this command and closed again right
                                 // after.
-                                file = debugPort.sendx("b" + addr + "\n", OkPrompt, 1000);
+                                debugPort.sendx("b" + addr + "\n", OkPrompt, 1000);
                                 comport.Close();
                                 return true;
                             }
@@ -453,11 +451,7 @@ namespace PropellerDebug {
                         // The second space-separated field before '(' is parsed as decimal.
                         taskHubAddrs[task] = Convert.ToInt32(parts[1],10);
                     }
-                    // actually display a shortened line (no leading hub address)
                     parts = lines[i].Split(new char[] { '|' });
-                    if (parts.Length > 0) {
-                        string s = parts[1].Substring(1);
-                    }
                     currentline = parts[0];
                     // With reset set, the result is the entry line itself, cut before the '|'.
                     if (reset != 0)
@@ -831,7 +825,7 @@ namespace PropellerDebug {
             switchTask((ToolStripButton)sender, 1);
         }
 
-        private void toolStripButton7_Click(object sender, EventArgs e) {
+        private void toolStripButtonTask2_Click(object sender, EventArgs e) {
             switchTask((ToolStripButton)sender, 2);
         }
 

@@ -38,7 +38,7 @@ namespace PropellerDebug.Tests
         {
             using (Board b = new Board()) {
                 b.Click("debugToolStripMenuItem1");
-                b.Click("toolStripButton1");
+                b.Click("toolStripDebugStepOver");
                 b.Click("stepOverToolStripMenuItem");
                 Assert.Equal(24, b.MarkedLine());
                 Assert.Equal("Zero 1", b.Status("sbZero"));
