@@ -1,6 +1,5 @@
 using System;
 using System.IO.Ports;
-using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -81,7 +80,6 @@ namespace PropellerDebug
 
         public void InvokeRxUpdate(string text)
         {
-            _ = tbconsole.Height / (int)tbconsole.Font.Size;
             tbconsole.Text += text;
         }
 
@@ -106,8 +104,7 @@ namespace PropellerDebug
             }
             catch (Exception ex)
             {
-                Exception ex2 = ex;
-                Console.WriteLine(ex2.ToString());
+                Console.WriteLine(ex.ToString());
             }
         }
 
@@ -142,59 +139,50 @@ namespace PropellerDebug
 
         public string expect(string s, int timeout)
         {
-            checked
+            while (timeout-- > 0)
             {
-                while (timeout-- > 0)
+                if (buffer.IndexOf(s) < 0)
                 {
-                    if (buffer.IndexOf(s) < 0)
-                    {
-                        pause(1);
-                        continue;
-                    }
-                    if (consoleConnected)
-                    {
-                        tbconsole.SelectionStart = tbconsole.Text.Length;
-                        tbconsole.ScrollToCaret();
-                    }
-                    return buffer;
+                    pause(1);
+                    continue;
                 }
-                return null;
+                if (consoleConnected)
+                {
+                    tbconsole.SelectionStart = tbconsole.Text.Length;
+                    tbconsole.ScrollToCaret();
+                }
+                return buffer;
             }
+            return null;
         }
 
         public string sendx(string snd, string exp, int timeout)
         {
-            checked
+            buffer = "";
+            abortrx = false;
+            if (comport.IsOpen)
             {
-                buffer = "";
-                abortrx = false;
-                if (comport.IsOpen)
+                comport.Write(snd);
+                if (consoleConnected)
                 {
-                    comport.Write(snd);
-                    if (consoleConnected)
-                    {
-                        tbconsole.Text += snd;
-                    }
-                    int num;
-                    do
-                    {
-                        pause(50);
-                        if (buffer.IndexOf(exp) >= 0)
-                        {
-                            if (consoleConnected)
-                            {
-                                tbconsole.SelectionStart = tbconsole.Text.Length;
-                                tbconsole.ScrollToCaret();
-                            }
-                            return buffer;
-                        }
-                        num = timeout;
-                        timeout = num - 1;
-                    }
-                    while (num > 0);
+                    tbconsole.Text += snd;
                 }
-                return null;
+                do
+                {
+                    pause(50);
+                    if (buffer.IndexOf(exp) >= 0)
+                    {
+                        if (consoleConnected)
+                        {
+                            tbconsole.SelectionStart = tbconsole.Text.Length;
+                            tbconsole.ScrollToCaret();
+                        }
+                        return buffer;
+                    }
+                }
+                while (timeout-- > 0);
             }
+            return null;
         }
 
         public void abort()
@@ -225,23 +213,22 @@ namespace PropellerDebug
         {
             try
             {
-                bool flag = comport.IsOpen;
-                if (!flag)
+                bool wasOpen = comport.IsOpen;
+                if (!wasOpen)
                 {
                     open();
                 }
                 comport.DtrEnable = true;
                 pause(delay);
                 comport.DtrEnable = false;
-                if (!flag)
+                if (!wasOpen)
                 {
                     close();
                 }
             }
             catch (Exception ex)
             {
-                Exception ex2 = ex;
-                MessageBox.Show("DTR cycle error " + ex2.Message);
+                MessageBox.Show("DTR cycle error " + ex.Message);
             }
         }
 
@@ -255,29 +242,25 @@ namespace PropellerDebug
 
         public void pause(int msdelay)
         {
-            checked
+            int seconds = msdelay / 1000;
+            try
             {
-                int num = msdelay / 1000;
-                try
+                Application.DoEvents();
+                while (seconds-- > 0)
                 {
+                    Thread.Sleep(1000);
                     Application.DoEvents();
-                    while (num-- > 0)
+                    if (!comport.IsOpen)
                     {
-                        Thread.Sleep(1000);
-                        Application.DoEvents();
-                        if (!comport.IsOpen)
-                        {
-                            break;
-                        }
+                        break;
                     }
-                    Thread.Sleep(msdelay % 1000);
-                    Application.DoEvents();
                 }
-                catch (Exception ex)
-                {
-                    Exception ex2 = ex;
-                    Console.WriteLine("Pause error " + ex2.Message);
-                }
+                Thread.Sleep(msdelay % 1000);
+                Application.DoEvents();
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine("Pause error " + ex.Message);
             }
         }
 

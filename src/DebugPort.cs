@@ -1,6 +1,5 @@
 using System;
 using System.IO.Ports;
-using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -63,7 +62,6 @@ namespace PropellerDebug
 
         public void InvokeRxUpdate(string text)
         {
-            _ = tbconsole.Height / (int)tbconsole.Font.Size;
             tbconsole.Text += text;
             tbconsole.SelectionStart = tbconsole.Text.Length;
             tbconsole.ScrollToCaret();
@@ -88,8 +86,7 @@ namespace PropellerDebug
             }
             catch (Exception ex)
             {
-                Exception ex2 = ex;
-                Console.WriteLine(ex2.ToString());
+                Console.WriteLine(ex.ToString());
             }
         }
 
@@ -121,44 +118,35 @@ namespace PropellerDebug
 
         public string expect(string s, int timeout)
         {
-            checked
+            while (timeout-- > 0)
             {
-                while (timeout-- > 0)
+                if (buffer.IndexOf(s) >= 0)
                 {
-                    if (buffer.IndexOf(s) >= 0)
-                    {
-                        return buffer;
-                    }
-                    pause(1);
+                    return buffer;
                 }
-                return null;
+                pause(1);
             }
+            return null;
         }
 
         public string sendx(string snd, string exp, int timeout)
         {
-            checked
+            buffer = "";
+            if (comport.IsOpen)
             {
-                buffer = "";
-                if (comport.IsOpen)
+                comport.Write(snd);
+                pause(30);
+                do
                 {
-                    comport.Write(snd);
-                    pause(30);
-                    int num;
-                    do
+                    if (buffer.IndexOf(exp) >= 0)
                     {
-                        if (buffer.IndexOf(exp) >= 0)
-                        {
-                            return buffer;
-                        }
-                        pause(10);
-                        num = timeout;
-                        timeout = num - 1;
+                        return buffer;
                     }
-                    while (num > 0);
+                    pause(10);
                 }
-                return null;
+                while (timeout-- > 0);
             }
+            return null;
         }
 
         public string wait(string s)
@@ -178,23 +166,22 @@ namespace PropellerDebug
         {
             try
             {
-                bool flag = comport.IsOpen;
-                if (!flag)
+                bool wasOpen = comport.IsOpen;
+                if (!wasOpen)
                 {
                     open();
                 }
                 comport.DtrEnable = true;
                 pause(delay);
                 comport.DtrEnable = false;
-                if (!flag)
+                if (!wasOpen)
                 {
                     close();
                 }
             }
             catch (Exception ex)
             {
-                Exception ex2 = ex;
-                MessageBox.Show("DTR cycle error " + ex2.Message + " : " + ex2.StackTrace);
+                MessageBox.Show("DTR cycle error " + ex.Message + " : " + ex.StackTrace);
             }
         }
 
@@ -208,29 +195,25 @@ namespace PropellerDebug
 
         public void pause(int msdelay)
         {
-            checked
+            int seconds = msdelay / 1000;
+            try
             {
-                int num = msdelay / 1000;
-                try
+                Application.DoEvents();
+                while (seconds-- > 0)
                 {
+                    Thread.Sleep(1000);
                     Application.DoEvents();
-                    while (num-- > 0)
+                    if (!comport.IsOpen)
                     {
-                        Thread.Sleep(1000);
-                        Application.DoEvents();
-                        if (!comport.IsOpen)
-                        {
-                            break;
-                        }
+                        break;
                     }
-                    Thread.Sleep(msdelay % 1000);
-                    Application.DoEvents();
                 }
-                catch (Exception ex)
-                {
-                    Exception ex2 = ex;
-                    Console.WriteLine("Pause error " + ex2.Message + " : " + ex2.StackTrace);
-                }
+                Thread.Sleep(msdelay % 1000);
+                Application.DoEvents();
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine("Pause error " + ex.Message + " : " + ex.StackTrace);
             }
         }
 
