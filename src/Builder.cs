@@ -69,18 +69,18 @@ namespace PropellerDebug
 
 				// Error text is placed before standard output.
 				if (errText.Result.Length > 0) {
-					StringReader oStreamReader = new StringReader(errText.Result);
+					StringReader reader = new StringReader(errText.Result);
 					do {
-						line = oStreamReader.ReadLine();
+						line = reader.ReadLine();
 						st += line + "\r\n";
-					} while (oStreamReader.Peek() >= 0);
+					} while (reader.Peek() >= 0);
 				}
 				if (outText.Result.Length > 0) {
-					StringReader oStreamReader = new StringReader(outText.Result);
+					StringReader reader = new StringReader(outText.Result);
 					do {
-						line = oStreamReader.ReadLine();
+						line = reader.ReadLine();
 						st += line + "\r\n";
-					} while (oStreamReader.Peek() >= 0);
+					} while (reader.Peek() >= 0);
 				}
 				tbOut.Text += st;
 				tbOut.SelectAll();
@@ -97,12 +97,12 @@ namespace PropellerDebug
 						checkResults = (st.IndexOf(toks[1]) < 0);
 					}
 					else {
-						checkResults = (!(st.IndexOf(searchout) < 0));
+						checkResults = (st.IndexOf(searchout) >= 0);
 					}
 				}
 				else {
 					// With no search text, success means exit code 0.
-					checkResults = (((cl.ExitCode == 0)) ? true : false);
+					checkResults = (cl.ExitCode == 0);
 				}
 
 			}
