@@ -77,10 +77,10 @@ namespace PropellerDebug
 			// list of COM Ports
 			//
 
-			string[] x = SerialPort.GetPortNames();
+			string[] portNames = SerialPort.GetPortNames();
 			
 
-			foreach (string p in x)
+			foreach (string p in portNames)
 			{
 
 				this.cbPort.Items.Add(p);
@@ -152,50 +152,50 @@ namespace PropellerDebug
 
 			// These reads must come after the lists are filled, because the stored numbers are
 			// indexes into those lists.
-			string s1 = reg.getString(CommPortStr);
-			string s2 = reg.getString(BaudRateStr);
-			string s3 = reg.getString(ParityStr);
-			string s4 = reg.getString(StopBitsStr);
-			string s5 = reg.getString(DataBitsStr);
-			string s6 = reg.getString(EchoStr);
-			string s7 = reg.getString(FlowCtrlStr);
+			string port = reg.getString(CommPortStr);
+			string speed = reg.getString(BaudRateStr);
+			string parity = reg.getString(ParityStr);
+			string stopBits = reg.getString(StopBitsStr);
+			string dataBits = reg.getString(DataBitsStr);
+			string echo = reg.getString(EchoStr);
+			string flow = reg.getString(FlowCtrlStr);
 
 			reg = null;
 
 			// A non-numeric or out-of-range stored value throws. A message is shown and every
 			// setting after it is skipped, so those keep the defaults set above.
 			try {
-				if (s1.Length > 0) {
+				if (port.Length > 0) {
 					int ctr = 0;
 					// The selection moves on each pass. If the saved port is no longer present,
 					// the last listed port stays selected. If no ports exist, nothing is selected.
-					foreach (string p in x) {
+					foreach (string p in portNames) {
 						this.cbPort.SelectedIndex = ctr;
 		
-						if (p.Equals(s1))
+						if (p.Equals(port))
 						break;
 						ctr++;
 					}
 				}
-				if (s2.Length > 0) {
+				if (speed.Length > 0) {
 					// Speed, data bits, parity and stop bits are stored as list indexes, not
 					// values. Reordering or inserting list items changes what a saved setting
 					// means; index 6 is 9600 only while the speed list keeps this order.
-					this.cbSpeed.SelectedIndex = int.Parse(s2);
+					this.cbSpeed.SelectedIndex = int.Parse(speed);
 				}
-				if (s5.Length > 0) {
-					this.cbDataBits.SelectedIndex = int.Parse(s5);
+				if (dataBits.Length > 0) {
+					this.cbDataBits.SelectedIndex = int.Parse(dataBits);
 				}
-				if (s3.Length > 0) {
-					this.cbParity.SelectedIndex = int.Parse(s3);
+				if (parity.Length > 0) {
+					this.cbParity.SelectedIndex = int.Parse(parity);
 				}
-				if (s4.Length > 0) {
-					this.cbStopBits.SelectedIndex = int.Parse(s4);
+				if (stopBits.Length > 0) {
+					this.cbStopBits.SelectedIndex = int.Parse(stopBits);
 				}
-				if (s6.Length > 0) {
+				if (echo.Length > 0) {
 					// An unknown echo or flow code leaves the designer default checked: echo off,
 					// flow none.
-					switch (int.Parse(s6)) {
+					switch (int.Parse(echo)) {
 						case ECHO_OFF:
 							this.rbEchoOff.Checked = true;
 							break;
@@ -206,8 +206,8 @@ namespace PropellerDebug
 							break;
 					}
 				}
-				if (s7.Length > 0) {
-					switch (int.Parse(s7)) {
+				if (flow.Length > 0) {
+					switch (int.Parse(flow)) {
 						case FLOW_NONE :
 							this.rbFlowNone.Checked = true;
 							break;
@@ -252,7 +252,6 @@ namespace PropellerDebug
 		/// </summary>
 		private void InitializeComponent()
 		{
-			 new System.Resources.ResourceManager(typeof(PropellerDebug.CommOptions));
 			this.comm = new System.IO.Ports.SerialPort();
 			this.gbCommOpts = new System.Windows.Forms.GroupBox();
 			this.gbFlow = new System.Windows.Forms.GroupBox();
@@ -441,13 +440,13 @@ namespace PropellerDebug
 			try {
 				// The port is saved as its text and the other settings as indexes, matching how
 				// the constructor reads them back.
-				string s1 = this.cbPort.Text;
-				string s2 = cbSpeed.SelectedIndex.ToString();
-				string s3, s4, s5, s6;
+				string port = this.cbPort.Text;
+				string speed = cbSpeed.SelectedIndex.ToString();
+				string dataBits, parity, stopBits, echo;
 
-				s3 = this.cbDataBits.SelectedIndex.ToString();
-				s4 = cbParity.SelectedIndex.ToString();
-				s5 = cbStopBits.SelectedIndex.ToString();
+				dataBits = this.cbDataBits.SelectedIndex.ToString();
+				parity = cbParity.SelectedIndex.ToString();
+				stopBits = cbStopBits.SelectedIndex.ToString();
 				// If no echo button is checked, off is saved.
 				int i = ECHO_OFF;
 
@@ -457,9 +456,9 @@ namespace PropellerDebug
 				else if (this.rbEchoOn.Checked) {
 					i = ECHO_ON;
 				}
-				s6 = i.ToString();
+				echo = i.ToString();
 
-				string s7;
+				string flow;
 
 				// If no flow button is checked, none is saved.
 				i = FLOW_NONE;
@@ -476,15 +475,15 @@ namespace PropellerDebug
 				else if (rbXonRts.Checked) {
 					i = FLOW_XON_RTS;
 				}
-				s7 = i.ToString();
+				flow = i.ToString();
 
-				reg.setString(CommPortStr, s1);
-				reg.setString(BaudRateStr, s2);
-				reg.setString(ParityStr, s4);
-				reg.setString(StopBitsStr, s5);
-				reg.setString(DataBitsStr, s3);
-				reg.setString(EchoStr, s6);
-				reg.setString(FlowCtrlStr, s7);
+				reg.setString(CommPortStr, port);
+				reg.setString(BaudRateStr, speed);
+				reg.setString(ParityStr, parity);
+				reg.setString(StopBitsStr, stopBits);
+				reg.setString(DataBitsStr, dataBits);
+				reg.setString(EchoStr, echo);
+				reg.setString(FlowCtrlStr, flow);
 				reg = null;
 			}
 			catch (Exception ex) {
