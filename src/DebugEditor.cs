@@ -165,11 +165,9 @@ namespace PropellerDebug
         public ArrayList getBreakpoints()
         {
             ArrayList ret = new ArrayList();
-            int idx;
             // Values equal keys, and Hashtable order is unspecified.
             foreach(DictionaryEntry ent in brk) {
-               idx = (int) ent.Value;
-               ret.Add(idx);
+               ret.Add(ent.Value);
             }
             return ret;
         }
@@ -395,8 +393,8 @@ namespace PropellerDebug
                 // hovering over them finds a value.
                 if (regs[var] != null) {
                     if (varhash[var] == null)
-                        varhash.Add(var, (string)regs[var]);
-                    Console.WriteLine("REG VAR {0} @ {1:X}", var, (string)regs[var]);
+                        varhash.Add(var, regs[var]);
+                    Console.WriteLine("REG VAR {0} @ {1:X}", var, regs[var]);
                     var = (string)regs[var];
                 }
                 tint = Convert.ToInt32(var, 16);
@@ -430,8 +428,8 @@ namespace PropellerDebug
                    destname = destname.Substring(destname.LastIndexOf(' ') + 1);
                    if (regs[vard] != null) {
                        if (varhash[vard] == null)
-                            varhash.Add(vard, (string)regs[vard]);
-                       Console.WriteLine("REG VAR {0} @ {1:X}", vard, (string)regs[vard]);
+                            varhash.Add(vard, regs[vard]);
+                       Console.WriteLine("REG VAR {0} @ {1:X}", vard, regs[vard]);
                        vard = (string)regs[vard];
                    }
                    varint = Convert.ToInt32(vard, 16);
@@ -453,8 +451,8 @@ namespace PropellerDebug
 
                      if (regs[vars] != null) {
                          if (varhash[vars] == null)
-                            varhash.Add(vars, (string)regs[vars]);
-                         Console.WriteLine("REG VAR {0} @ {1:X}", vars, (string)regs[vars]);
+                            varhash.Add(vars, regs[vars]);
+                         Console.WriteLine("REG VAR {0} @ {1:X}", vars, regs[vars]);
                          vars = (string)regs[vars];
                      }
                      varint = Convert.ToInt32(vars, 16);
@@ -482,8 +480,8 @@ namespace PropellerDebug
 
                 if (regs[var] != null) {
                   if (varhash[var] == null)
-                    varhash.Add(var, (string)regs[var]);
-                  Console.WriteLine("REG VAR {0} @ {1:X}", var, (string)regs[var]);
+                    varhash.Add(var, regs[var]);
+                  Console.WriteLine("REG VAR {0} @ {1:X}", var, regs[var]);
                   var = (string)regs[var];
                 }
                 tint = Convert.ToInt32(var, 16);
@@ -593,13 +591,13 @@ namespace PropellerDebug
             int lino = 0;
             string fname="";
             string[] refs = line.Split(' ');
-            string[] kk = refs[0].Split(':');
+            string[] location = refs[0].Split(':');
             // The location token looks like "file::N". Splitting at ':' leaves an empty second
             // part, which marks that form.
-            if (kk.Length > 1 && kk[1].Length == 0) {
-                fname = kk[0];
+            if (location.Length > 1 && location[1].Length == 0) {
+                fname = location[0];
                 try {
-                    lino = Convert.ToInt32(kk[2]);
+                    lino = Convert.ToInt32(location[2]);
                     lino = PASMline(resp, lino, list);
                 } catch (Exception) { }
             }
@@ -625,11 +623,11 @@ namespace PropellerDebug
             }
 
             int idx = GetFirstCharIndexFromLine(lino);
-            char[] xx = Lines[lino].ToCharArray();
+            char[] linechars = Lines[lino].ToCharArray();
             int ws = 0;
             // Leading spaces are skipped so the highlight starts at the first non-space character;
             // tabs are not skipped.
-            foreach(char cx in xx) {
+            foreach(char cx in linechars) {
                 if (cx != ' ') break;
                 idx++;
                 ws++;
