@@ -471,7 +471,6 @@ namespace PropellerDebug
                         s = lsa[2].Trim();
                     }
                     ArrayList ndxal = new ArrayList();
-                    ndxal.Clear();
                     // Locals are read up to the next "|===" rule after the Spin Block line.
                     for (int k = i + 1; sa[k].IndexOf("|===") < 0; k++)
                     {
@@ -581,13 +580,13 @@ namespace PropellerDebug
                         }
                         /* get the source line number and the source text */
                         sa[k + 1] = sa[k + 1].Trim();
-                        string src = sa[k + 1].Trim();
-                        src = src.Substring(0, src.IndexOf(' '));
+                        string srcline = sa[k + 1].Trim();
+                        srcline = srcline.Substring(0, srcline.IndexOf(' '));
                         try
                         {
                             // A non-number here means no source line; the catch skips to the next
                             // rule and moves on.
-                            lineno = System.Convert.ToInt32(src);
+                            lineno = System.Convert.ToInt32(srcline);
                         }
                         catch (Exception ex)
                         {
@@ -599,9 +598,9 @@ namespace PropellerDebug
                             System.Console.WriteLine(ex.Message + " : " + ex.StackTrace);
                             continue;
                         }
-                        src = sa[k + 1].Trim();
-                        src = src.Substring(src.IndexOf(' '));
-                        asmlineno = src;
+                        srcline = sa[k + 1].Trim();
+                        srcline = srcline.Substring(srcline.IndexOf(' '));
+                        asmlineno = srcline;
                         while (sa[k].IndexOf("Addr : ") < 0)
                         {
                             k++;
